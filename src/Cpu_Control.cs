@@ -1,0 +1,152 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Cpu_Control : MonoBehaviour 
+{
+	public Game_Control gameScript;
+	public Moving_Dice diceScript;
+	
+	public float counter = 0;
+	public float throwDelay;
+	public float selectDelay;
+	public bool isThrow = false;
+	public bool isSelect = false;
+	
+	public int newPiece;
+	public int canEat;
+	public int inHouse;
+	public int roadValue;
+	
+	
+	void Start () 
+	{
+		gameScript = GameObject.Find("game").GetComponent<Game_Control>();
+		diceScript = GameObject.Find("dice").GetComponent<Moving_Dice>();
+	}
+	
+	void Update () 
+	{
+		// Mode 4 is waiting for a throw; the flag stops a second throw until the game resets it.
+		if(Game_Control.gameMode == 4 && Game_Control.winner == 0 && gameScript.players[Game_Control.turn] == 2 && isThrow != true)
+		{
+			if(counter < throwDelay) counter += 1*Time.deltaTime;
+			else
+			{
+				counter = 0;
+				diceScript.CPUDice();
+				isThrow = true;
+			}
+		}
+		
+		// Mode 3 is waiting for a token choice; no winner check here, unlike the throw branch.
+		if(Game_Control.gameMode == 3 && gameScript.players[Game_Control.turn] == 2 && isSelect != true)
+		{
+			if(counter < selectDelay) counter += 1*Time.deltaTime;
+			else
+			{
+				counter = 0;
+				SelectPiece();
+				isSelect = true;
+			}
+		}
+	}
+	
+	/// <summary>
+	/// Picks the highest-scoring token; ties keep the lower index, and if all score 0, token 0 is
+	/// clicked.
+	/// </summary>
+	public virtual void SelectPiece () 
+	{
+		var a = new int[4] as int[];
+		int r;
+		int max = 0, max_i = 0;
+		switch(Game_Control.turn)
+		{
+			case 1:
+				if(gameScript.players[1] == 2)
+				{
+					for (var i5 = 0; i5 < 4; i5++)
+					{
+						a[i5] = GetPieceScore(gameScript.p1pieces[i5]);
+					}
+					for (var i6 = 0; i6 < 4; i6++)
+					{
+						r = a[i6];
+						if(r > max)
+						{
+							max = r;
+							max_i = i6;
+						}
+					}
+
+					// Set before Click so a reentrant Update cannot select twice.
+					isSelect = true;
+					gameScript.p1pieces[max_i].GetComponent<Token_Move>().Click(1);
+
+				}
+				break;
+			case 3:
+				if(gameScript.players[3] == 2)
+				{
+					for (var i7 = 0; i7 < 4; i7++)
+					{
+						a[i7] = GetPieceScore(gameScript.p3pieces[i7]);
+					}
+					for (var i8 = 0; i8 < 4; i8++)
+					{
+						r = a[i8];
+						if(r > max)
+						{
+							max = r;
+							max_i = i8;
+						}
+					}
+					
+					isSelect = true;
+					gameScript.p3pieces[max_i].GetComponent<Token_Move>().Click(3);
+
+				}
+				break;
+		}
+	}
+	
+	/// <summary>
+	/// Scores a token for the CPU: 0 means unplayable, 100 base plus bonuses for a legal move.
+	/// </summary>
+	public virtual int GetPieceScore (GameObject a) 
+	{
+		var piece = a.GetComponent<Token_Move>();
+		
+		var score = 0;
+		var pMode = piece.pMode;
+		int field;
+		// pMode 2 tokens score nothing.
+		if(pMode == 2) return 0;
+		if(pMode == 0 && Game_Control.diceNo == 6) 
+		{
+			field = piece.sField;
+			// Entry is blocked if the start field already holds one of this side's tokens.
+			if(Game_Control.f[field] == Game_Control.turn) return 0;
+			else score += newPiece;
+		}
+		else if(pMode == 0 && Game_Control.diceNo != 6) return 0;
+		if(pMode == 1) 
+		{
+			var canMove = piece.CanCPUMove();
+			if(canMove)
+			{
+				score += 100;
+				var canEat = piece.CanCPUEat();
+				if(canEat) score += this.canEat;
+				var isHouse = piece.IsCPUHouse();
+				if(isHouse) score += inHouse;
+				var road = piece.road;
+				// Further along the road scores higher, weighted by roadValue.
+				score += road*roadValue;
+			}
+			else return 0;
+		}
+		return score;
+	}
+	
+}
