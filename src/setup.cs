@@ -49,6 +49,13 @@ public class setup : MonoBehaviour {
 			GUI.skin = ludoSkin;
 	}
     /// <summary>
+    /// Level buttons 1, 2 and 3: the number is kept for Game_Control.Awake, and loading starts.
+    /// </summary>
+    public virtual  void levelBtnClick_menu (int no){
+		PlayerPrefs.SetInt ("Level_btn_No", no);
+		isloading = true;
+	}
+    /// <summary>
     /// Always returns 0 whatever the arguments.
     /// </summary>
     public virtual  int SelectPlayer (
