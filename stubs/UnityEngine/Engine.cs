@@ -29,7 +29,6 @@ namespace UnityEngine
 			doomed.Clear ();
 			routines.Clear ();
 			PlayerPrefs.values.Clear ();
-			Time.timeScale = 1;
 			pendingLevel = -1;
 			Build (index);
 		}
