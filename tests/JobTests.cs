@@ -98,15 +98,17 @@ public class JobTests
 	[Fact]
 	public void Job4_dice_click_spins_a_second_then_sets_the_face_and_counts_the_throw (){
 		Board ();
-		Engine.Click (GameObject.Find ("dice"));
+		Moving_Dice dice = GameObject.Find ("dice").GetComponent<Moving_Dice> ();
+		Engine.Click (dice.gameObject);
 		Engine.Run (0.5f);
+		Assert.True (dice.count);
 		Moving_Dice.drop = 4;
-		Assert.Equal (0, Game_Control.diceNo);
 		string printed = Printed (() => Engine.Run (0.6f));
+		Assert.False (dice.count);
 		Assert.Contains ("sound dice", printed);
 		Assert.Equal (4, Game_Control.diceNo);
 		Assert.Equal (2, Game_Control.throwNo);
-		Vector3 face = GameObject.Find ("dice").transform.eulerAngles;
+		Vector3 face = dice.transform.eulerAngles;
 		Near (45, face.y);
 		Near (90, face.z);
 		Assert.Equal (1, Game_Control.turn);
