@@ -21,7 +21,6 @@ public class JobTests
 
 	// A fresh world from the splash, with its kept managers, then the board as the level button sets it.
 	internal static Game_Control Board (int level = 1){
-		Scenes.Register ();
 		Engine.Load (0);
 		PlayerPrefs.SetInt ("Level_btn_No", level);
 		Application.LoadLevel (3);
@@ -55,7 +54,6 @@ public class JobTests
 
 	[Fact]
 	public void Job1_splash_loads_the_menu_after_six_and_a_half_seconds_at_normal_speed (){
-		Scenes.Register ();
 		Time.timeScale = 0;
 		Engine.Load (0);
 		Assert.Equal (1, Time.timeScale);
@@ -69,8 +67,7 @@ public class JobTests
 	public void Job2_menu_level_buttons_set_green_and_load_the_board (){
 		int[] green = { 2, 1, 0 };
 		for (int level = 1; level <= 3; level++) {
-			Scenes.Register ();
-			Engine.Load (1);
+				Engine.Load (1);
 			GameObject setup = GameObject.Find ("setup");
 			setup.GetComponent<setup> ().levelBtnClick_menu (level);
 			Engine.Step (1f / 60);
@@ -272,7 +269,6 @@ public class JobTests
 
 	[Fact]
 	public void Job14_test_js_and_test_cs_call_each_other_at_start (){
-		Scenes.Register ();
 		string printed = Printed (() => { Engine.Load (0); Engine.Step (1f / 60); });
 		Assert.Contains ("CS Calling", printed);
 		Assert.Contains ("JS Calling", printed);
