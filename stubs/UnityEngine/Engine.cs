@@ -151,11 +151,7 @@ namespace UnityEngine
 			if (pendingLevel < 0) return;
 			int index = pendingLevel;
 			pendingLevel = -1;
-			foreach (GameObject g in scene) {
-				bool stays = false;
-				for (Transform t = g.transform; t != null; t = t.parent) stays |= t.gameObject.kept;
-				if (!stays) MarkDestroyed (g);
-			}
+			foreach (GameObject g in scene) if (!scene.Exists (k => k.kept && g.IsUnder (k))) MarkDestroyed (g);
 			scene.RemoveAll (g => g.destroyed);
 			Build (index);
 		}
