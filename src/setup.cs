@@ -37,11 +37,13 @@ public class setup : MonoBehaviour {
 		Resources.UnloadUnusedAssets ();
 	}
     public virtual  void Update (){
-		// While loading, scene 3 is loaded only once gTurn is above zero.
+		// While loading, scene 3 is loaded once, as soon as gTurn is above zero.
 		if (isloading) {
 			loading.SetActive (true);
-			if(gTurn > 0)
+			if(gTurn > 0) {
 				Application.LoadLevel (3);
+				isloading = false;
+			}
 		}
 	}
     public virtual  void OnGUI (){

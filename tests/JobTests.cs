@@ -72,7 +72,9 @@ public class JobTests
 			setup.GetComponent<setup> ().levelBtnClick_menu (level);
 			Engine.Step (1f / 60);
 			Assert.True (setup.GetComponent<setup> ().loading.activeSelf);
+			Game_Control board = Game_Control.instance;
 			Engine.Run (0.1f);
+			Assert.Same (board, Game_Control.instance);
 			Assert.Equal (3, Application.loadedLevel);
 			Assert.Equal (green[level - 1], Game_Control.instance.players[3]);
 			Assert.Null (GameObject.Find ("setup"));
