@@ -57,7 +57,7 @@ public class Cpu_Control : MonoBehaviour
 	/// </summary>
 	public virtual void SelectPiece () 
 	{
-		var a = new int[4] as int[];
+		var a = new int[4];
 		int r;
 		int max = 0, max_i = 0;
 		switch(Game_Control.turn)

@@ -139,7 +139,7 @@ public class Game_Control : MonoBehaviour
 	{
 		if(players[1] == 1 || players[1] == 2)
 		{
-			p1pieces = new GameObject[4] as GameObject[];
+			p1pieces = new GameObject[4];
 			// Base slots are 1-based while the token array is 0-based.
 			for (var i = 1; i <= 4; i++) 
 			{
@@ -154,7 +154,7 @@ public class Game_Control : MonoBehaviour
 		}
 		if(players[3] == 1 || players[3] == 2)
 		{
-			p3pieces = new GameObject[4] as GameObject[];
+			p3pieces = new GameObject[4];
 			for (var i1 = 1; i1 <= 4; i1++) 
 			{
 				Vector3 pos;

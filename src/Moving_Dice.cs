@@ -20,8 +20,7 @@ public class Moving_Dice : MonoBehaviour
 	}
 	
 	void Update () {
-		var a = true;
-		if(count == a)
+		if(count == true)
 		{
 
 			// The spin lasts one second: counter gains 10 per second up to 10.

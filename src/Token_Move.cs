@@ -156,8 +156,7 @@ public class Token_Move : MonoBehaviour
 		if (Game_Control.diceNo == 6) {
 			if (pMode == 0) {
 				if (Game_Control.f [sField] != Game_Control.turn) {
-					int scase = Game_Control.turn;
-					switch(scase)
+					switch(Game_Control.turn)
 					{
 					case 1:
 						{
@@ -209,7 +208,6 @@ public class Token_Move : MonoBehaviour
 	/// - 56 = 2. Must stay in step with CreateMoveList.
 	/// </summary>
 	public virtual  int GetTargetField (int a, int b){
-		bool canBreak = true;
 		int i;
 		i = 0;
 		bool canMove;
@@ -218,7 +216,7 @@ public class Token_Move : MonoBehaviour
 		for (int J = 1; J <= b; J++) {
 			i = a + J;
 			enemyField = CheckField (i);
-			if (enemyField == canBreak) {
+			if (enemyField == true) {
 				i = i + 4;
 				canMove = true;
 			} else {
@@ -278,7 +276,6 @@ public class Token_Move : MonoBehaviour
 	/// </summary>
 	public virtual  void CreateMoveList (){
 		int TF;
-		bool b = true;
 		bool enemyField;
 		TF = 0;
 		bool canMove;
@@ -287,7 +284,7 @@ public class Token_Move : MonoBehaviour
 		for (int i = 1; i <= Game_Control.diceNo; i++) {
 			TF = cField + i;
 			enemyField = CheckField (TF);
-			if (enemyField == b) {
+			if (enemyField == true) {
 				TF = TF + 4;
 				canMove = true;
 			} else {
@@ -432,8 +429,7 @@ public class Token_Move : MonoBehaviour
 				string nBase = null;
 				Vector3 nPos;
 				bf = ua.GetComponent<Token_Move> ().baseField;
-				int scase = a;
-				switch(scase)
+				switch(a)
 				{
 				case 1:
 					{
@@ -549,8 +545,7 @@ public class Token_Move : MonoBehaviour
 		int cp;
 		cp = 0;
 		GameObject[] objects = null;
-		int scase = Game_Control.turn;
-		switch(scase)
+		switch(Game_Control.turn)
 		{
 		case 1:
 			{
@@ -591,10 +586,7 @@ public class Token_Move : MonoBehaviour
 	/// Squares left before roadEnd, used to rank CPU choices.
 	/// </summary>
 	public virtual  int GetCPUHouseDist (){
-		int r;
-		r = 0;
-		r = roadEnd - road;
-		return r;
+		return roadEnd - road;
 	}
 	/// <summary>
 	/// Same target rules as Click, but true only when an opponent stands on the target.
