@@ -57,7 +57,7 @@ public class Cpu_Control : MonoBehaviour
 	/// </summary>
 	public virtual void SelectPiece () 
 	{
-		var a = new int[4];
+		var scores = new int[4];
 		int r;
 		int max = 0, max_i = 0;
 		switch(Game_Control.turn)
@@ -65,17 +65,17 @@ public class Cpu_Control : MonoBehaviour
 			case 1:
 				if(gameScript.players[1] == 2)
 				{
-					for (var i5 = 0; i5 < 4; i5++)
+					for (var i = 0; i < 4; i++)
 					{
-						a[i5] = GetPieceScore(gameScript.p1pieces[i5]);
+						scores[i] = GetPieceScore(gameScript.p1pieces[i]);
 					}
-					for (var i6 = 0; i6 < 4; i6++)
+					for (var i = 0; i < 4; i++)
 					{
-						r = a[i6];
+						r = scores[i];
 						if(r > max)
 						{
 							max = r;
-							max_i = i6;
+							max_i = i;
 						}
 					}
 
@@ -88,17 +88,17 @@ public class Cpu_Control : MonoBehaviour
 			case 3:
 				if(gameScript.players[3] == 2)
 				{
-					for (var i7 = 0; i7 < 4; i7++)
+					for (var i = 0; i < 4; i++)
 					{
-						a[i7] = GetPieceScore(gameScript.p3pieces[i7]);
+						scores[i] = GetPieceScore(gameScript.p3pieces[i]);
 					}
-					for (var i8 = 0; i8 < 4; i8++)
+					for (var i = 0; i < 4; i++)
 					{
-						r = a[i8];
+						r = scores[i];
 						if(r > max)
 						{
 							max = r;
-							max_i = i8;
+							max_i = i;
 						}
 					}
 					
@@ -113,9 +113,9 @@ public class Cpu_Control : MonoBehaviour
 	/// <summary>
 	/// Scores a token for the CPU: 0 means unplayable, 100 base plus bonuses for a legal move.
 	/// </summary>
-	public virtual int GetPieceScore (GameObject a) 
+	public virtual int GetPieceScore (GameObject token) 
 	{
-		var piece = a.GetComponent<Token_Move>();
+		var piece = token.GetComponent<Token_Move>();
 		
 		var score = 0;
 		var pMode = piece.pMode;

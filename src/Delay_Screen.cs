@@ -4,10 +4,10 @@ using System;
 [Serializable]
 public class Delay_Screen : MonoBehaviour {
     [NonSerialized]
-    public static float a;
+    public static float timer;
 
     public virtual  void Awake (){
-		a = 0;
+		timer = 0;
 		Time.timeScale = 1;
 	}
     public virtual  void Start (){
@@ -17,8 +17,8 @@ public class Delay_Screen : MonoBehaviour {
     /// a paused game cannot stall it.
     /// </summary>
     public virtual  void Update (){
-		a += Time.deltaTime;
-		if (a > 6.5f) {
+		timer += Time.deltaTime;
+		if (timer > 6.5f) {
 			Application.LoadLevel(1);
 		}
 	}

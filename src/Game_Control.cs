@@ -155,15 +155,15 @@ public class Game_Control : MonoBehaviour
 		if(players[3] == 1 || players[3] == 2)
 		{
 			p3pieces = new GameObject[4];
-			for (var i1 = 1; i1 <= 4; i1++) 
+			for (var i = 1; i <= 4; i++) 
 			{
 				Vector3 pos;
 				GameObject pp;
-				pos = GameObject.Find(p3base[i1]).transform.position;
+				pos = GameObject.Find(p3base[i]).transform.position;
 				pp = (GameObject)Instantiate(p3o, pos, Quaternion.identity);
-				p3start[i1] = 1;
-				p3pieces[i1-1] = pp;
-				pp.GetComponent<Token_Move>().baseField = i1;
+				p3start[i] = 1;
+				p3pieces[i-1] = pp;
+				pp.GetComponent<Token_Move>().baseField = i;
 			}
 		}
 	}
@@ -211,13 +211,13 @@ public class Game_Control : MonoBehaviour
 		cpuScript.isSelect = false;
 	}
 	
-	public virtual void CheckThrowNo (int a) 
+	public virtual void CheckThrowNo (int player) 
 	{
 		int pMode;
-		int inBase = 0;
+		int inPlay = 0;
 		string tag = null;
 		// Only sides 1 and 3 have a tag.
-		switch(a)
+		switch(player)
 		{
 			case 1: tag = "P1"; break;
 			case 3: tag = "P3"; break;
@@ -233,12 +233,12 @@ public class Game_Control : MonoBehaviour
 			pMode = p.GetComponent<Token_Move>().pMode;
 			if(pMode == 1)
 			{
-				inBase++;
+				inPlay++;
 			}	
 		}
 		
 		// Three throws when no token is in play (pMode 1), otherwise one.
-		if(inBase == 0) throwNo = 3;
+		if(inPlay == 0) throwNo = 3;
 		else throwNo = 1;
 	}
 	

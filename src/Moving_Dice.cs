@@ -143,9 +143,9 @@ public class Moving_Dice : MonoBehaviour
 		
 		bool anyCanMove;
 		// Any token that can move with the rolled value keeps the turn in selection mode.
-		foreach (GameObject a in teams) 
+		foreach (GameObject token in teams) 
 		{
-			anyCanMove = a.GetComponent<Token_Move>().CanIMove(drop, team);
+			anyCanMove = token.GetComponent<Token_Move>().CanIMove(drop, team);
 			if(anyCanMove) return true;
 		}
 		return false;

@@ -203,18 +203,18 @@ public class Token_Move : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Walks b steps from a. The first skip field hit adds 4 to every later step, so the home-entry
-	/// fields are jumped over; the index wraps past 56. Example: a = 54, b = 4, no skips, gives 58
+	/// Walks steps fields on from field. The first skip field hit adds 4 to every later step, so the home-entry
+	/// fields are jumped over; the index wraps past 56. Example: field = 54, steps = 4, no skips, gives 58
 	/// - 56 = 2. Must stay in step with CreateMoveList.
 	/// </summary>
-	public virtual  int GetTargetField (int a, int b){
+	public virtual  int GetTargetField (int field, int steps){
 		int i;
 		i = 0;
 		bool canMove;
 		canMove = false;
 		bool enemyField;
-		for (int J = 1; J <= b; J++) {
-			i = a + J;
+		for (int j = 1; j <= steps; j++) {
+			i = field + j;
 			enemyField = CheckField (i);
 			if (enemyField == true) {
 				i = i + 4;
@@ -300,9 +300,9 @@ public class Token_Move : MonoBehaviour
 			FL.Add(TF);
 		}
 	}
-	public virtual  bool CheckField (int a){
+	public virtual  bool CheckField (int field){
 		for (int i = 0; i < skipFields.Length; i++) {
-			if (a == skipFields [i]) {
+			if (field == skipFields [i]) {
 				return true;
 			}
 		}
@@ -384,12 +384,12 @@ public class Token_Move : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Sends player a's token on field b back to its base slot. Only base names for players 1 and 3
+	/// Sends the player's token on that field back to its base slot. Only base names for players 1 and 3
 	/// are looked up here.
 	/// </summary>
-	public virtual  void EatPiece (int a, int b){
+	public virtual  void EatPiece (int player, int field){
 		string ptag = null;
-		switch (a) {
+		switch (player) {
 		case 1:
 			{
 				ptag = "P1";
@@ -418,18 +418,18 @@ public class Token_Move : MonoBehaviour
 		GameObject[] objects = null;
 		objects = GameObject.FindGameObjectsWithTag (ptag);
 		int f;
-		foreach (GameObject ua in objects) {
-			f = ua.GetComponent<Token_Move> ().cField;
-			if (f == b) {
-				ua.GetComponent<Token_Move> ().cField = 0;
-				ua.GetComponent<Token_Move> ().road = 0;
-				ua.GetComponent<Token_Move> ().nearHome = false;
-				ua.GetComponent<Token_Move> ().pMode = 0;
+		foreach (GameObject token in objects) {
+			f = token.GetComponent<Token_Move> ().cField;
+			if (f == field) {
+				token.GetComponent<Token_Move> ().cField = 0;
+				token.GetComponent<Token_Move> ().road = 0;
+				token.GetComponent<Token_Move> ().nearHome = false;
+				token.GetComponent<Token_Move> ().pMode = 0;
 				int bf;
 				string nBase = null;
 				Vector3 nPos;
-				bf = ua.GetComponent<Token_Move> ().baseField;
-				switch(a)
+				bf = token.GetComponent<Token_Move> ().baseField;
+				switch(player)
 				{
 				case 1:
 					{
@@ -447,7 +447,7 @@ public class Token_Move : MonoBehaviour
 					}
 				}
 				nPos = GameObject.Find (nBase).transform.position;
-				ua.transform.position = nPos;
+				token.transform.position = nPos;
 				toEatP = 0;
 				toEatF = 0;
 				Sound_Manager_JS.instance.play_gotiLostSound();
@@ -493,11 +493,11 @@ public class Token_Move : MonoBehaviour
 	/// <summary>
 	/// A player with no token on the track (pMode 1) gets throwNo 3 rather than 1.
 	/// </summary>
-	public virtual  void CheckThrowNo (int a){
+	public virtual  void CheckThrowNo (int player){
 		int pCount;
 		pCount = 0;
 		string ptag = null;
-		switch (a) {
+		switch (player) {
 		case 1:
 			{
 				ptag = "P1";
@@ -525,10 +525,10 @@ public class Token_Move : MonoBehaviour
 		}
 		GameObject[] objects = null;
 		objects = GameObject.FindGameObjectsWithTag (ptag);
-		int yy;
-		foreach (GameObject ua in objects) {
-			yy = ua.GetComponent<Token_Move> ().pMode;
-			if (yy == 1) {
+		int mode;
+		foreach (GameObject token in objects) {
+			mode = token.GetComponent<Token_Move> ().pMode;
+			if (mode == 1) {
 				pCount++;
 			}
 		}
@@ -573,8 +573,8 @@ public class Token_Move : MonoBehaviour
 			}
 		}
 		bool r;
-		foreach (GameObject ua in objects) {
-			r = ua.GetComponent<Token_Move> ().CanIMove (Game_Control.diceNo, cp);
+		foreach (GameObject token in objects) {
+			r = token.GetComponent<Token_Move> ().CanIMove (Game_Control.diceNo, cp);
 			if (r == true) {
 				return true;
 
