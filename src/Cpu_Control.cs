@@ -27,7 +27,7 @@ public class Cpu_Control : MonoBehaviour
 	void Update () 
 	{
 		// Mode 4 is waiting for a throw; the flag stops a second throw until the game resets it.
-		if(Game_Control.gameMode == 4 && Game_Control.winner == 0 && gameScript.players[Game_Control.turn] == 2 && isThrow != true)
+		if(Game_Control.gameMode == (int)Mode.dice && Game_Control.winner == 0 && gameScript.players[Game_Control.turn] == (int)Player.cpu && isThrow != true)
 		{
 			if(counter < throwDelay) counter += 1*Time.deltaTime;
 			else
@@ -39,7 +39,7 @@ public class Cpu_Control : MonoBehaviour
 		}
 		
 		// Mode 3 is waiting for a token choice; no winner check here, unlike the throw branch.
-		if(Game_Control.gameMode == 3 && gameScript.players[Game_Control.turn] == 2 && isSelect != true)
+		if(Game_Control.gameMode == (int)Mode.select && gameScript.players[Game_Control.turn] == (int)Player.cpu && isSelect != true)
 		{
 			if(counter < selectDelay) counter += 1*Time.deltaTime;
 			else
@@ -63,7 +63,7 @@ public class Cpu_Control : MonoBehaviour
 		switch(Game_Control.turn)
 		{
 			case 1:
-				if(gameScript.players[1] == 2)
+				if(gameScript.players[1] == (int)Player.cpu)
 				{
 					for (var i = 0; i < 4; i++)
 					{
@@ -86,7 +86,7 @@ public class Cpu_Control : MonoBehaviour
 				}
 				break;
 			case 3:
-				if(gameScript.players[3] == 2)
+				if(gameScript.players[3] == (int)Player.cpu)
 				{
 					for (var i = 0; i < 4; i++)
 					{
@@ -121,16 +121,16 @@ public class Cpu_Control : MonoBehaviour
 		var pMode = piece.pMode;
 		int field;
 		// pMode 2 tokens score nothing.
-		if(pMode == 2) return 0;
-		if(pMode == 0 && Game_Control.diceNo == 6) 
+		if(pMode == (int)PieceMode.pack) return 0;
+		if(pMode == (int)PieceMode.@base && Game_Control.diceNo == 6) 
 		{
 			field = piece.sField;
 			// Entry is blocked if the start field already holds one of this side's tokens.
 			if(Game_Control.f[field] == Game_Control.turn) return 0;
 			else score += newPiece;
 		}
-		else if(pMode == 0 && Game_Control.diceNo != 6) return 0;
-		if(pMode == 1) 
+		else if(pMode == (int)PieceMode.@base && Game_Control.diceNo != 6) return 0;
+		if(pMode == (int)PieceMode.ingame) 
 		{
 			var canMove = piece.CanCPUMove();
 			if(canMove)

@@ -14,7 +14,7 @@ public class Game_Control : MonoBehaviour
 	
 	public static int turn;
 	public static int[] f;
-	public static int gameMode = 0;
+	public static int gameMode = (int)Mode.start;
 	
 	public string[] p1base;
 	public string[] p3base;
@@ -90,18 +90,18 @@ public class Game_Control : MonoBehaviour
 		var setLevel = PlayerPrefs.GetInt("Level_btn_No");
 		if(setLevel == 1)
 		{
-			players[3] = 2;
+			players[3] = (int)Player.cpu;
 		}
 		else if(setLevel == 2  )
 		{
-			players[3] = 1;
+			players[3] = (int)Player.human;
 		}
 		else if(setLevel == 3  )
 		{
-			players[3] = 0;
+			players[3] = (int)Player.off;
 		}
 		// Side 1 is always the human and always starts.
-		players[1] = 1;
+		players[1] = (int)Player.human;
 		turn = 1;
 		
 		winner = 0;
@@ -123,7 +123,7 @@ public class Game_Control : MonoBehaviour
 		
 		// Must run after CreatePlayers so the tagged tokens exist to be counted.
 		CheckThrowNo(turn);
-		gameMode = 4;
+		gameMode = (int)Mode.dice;
 		
 		
 		cpuScript.isThrow = false;
@@ -137,7 +137,7 @@ public class Game_Control : MonoBehaviour
 	
 	public virtual void CreatePlayers () 
 	{
-		if(players[1] == 1 || players[1] == 2)
+		if(players[1] == (int)Player.human || players[1] == (int)Player.cpu)
 		{
 			p1pieces = new GameObject[4];
 			// Base slots are 1-based while the token array is 0-based.
@@ -152,7 +152,7 @@ public class Game_Control : MonoBehaviour
 				pp.GetComponent<Token_Move>().baseField = i;
 			}
 		}
-		if(players[3] == 1 || players[3] == 2)
+		if(players[3] == (int)Player.human || players[3] == (int)Player.cpu)
 		{
 			p3pieces = new GameObject[4];
 			for (var i = 1; i <= 4; i++) 
@@ -175,7 +175,7 @@ public class Game_Control : MonoBehaviour
 	{
 		if(diceNo == 6)
 		{
-			gameMode = 4;
+			gameMode = (int)Mode.dice;
 			cpuScript.isThrow = false;
 			cpuScript.isSelect = false;
 			throwNo = 1;
@@ -183,7 +183,7 @@ public class Game_Control : MonoBehaviour
 		else
 		{
 			ChangePlayer();
-			gameMode = 4;
+			gameMode = (int)Mode.dice;
 			cpuScript.isThrow = false;
 			cpuScript.isSelect = false;
 		}
@@ -199,14 +199,14 @@ public class Game_Control : MonoBehaviour
 			newTurn = turn;
 			newTurn += i;
 			if(newTurn > 4) newTurn -= 4;
-			if(players[newTurn] == 1 || players[newTurn] == 2) 
+			if(players[newTurn] == (int)Player.human || players[newTurn] == (int)Player.cpu) 
 			{
 				turn = newTurn;
 				CheckThrowNo(newTurn);
 				break;
 			}
 		}
-		gameMode = 4;
+		gameMode = (int)Mode.dice;
 		cpuScript.isThrow = false;
 		cpuScript.isSelect = false;
 	}
@@ -231,7 +231,7 @@ public class Game_Control : MonoBehaviour
 		foreach (GameObject p in pieces)
 		{
 			pMode = p.GetComponent<Token_Move>().pMode;
-			if(pMode == 1)
+			if(pMode == (int)PieceMode.ingame)
 			{
 				inPlay++;
 			}	

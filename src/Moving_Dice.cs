@@ -38,7 +38,7 @@ public class Moving_Dice : MonoBehaviour
 	
 	void OnMouseUp () 
 	{
-		if(Game_Control.gameMode == 4 && Game_Control.winner == 0 && gameScript.players[Game_Control.turn] == 1 && count != true)
+		if(Game_Control.gameMode == (int)Mode.dice && Game_Control.winner == 0 && gameScript.players[Game_Control.turn] == (int)Player.human && count != true)
 		{
 			// Upper bound is exclusive, so results run 1 to 6.
 			drop = Random.Range(1,7);
@@ -95,7 +95,7 @@ public class Moving_Dice : MonoBehaviour
 		canMove = CheckForMove();
 		if(canMove)
 		{
-			Game_Control.gameMode = 3;
+			Game_Control.gameMode = (int)Mode.select;
 			cpuScript.isSelect = false;
 		}
 		else 

@@ -40,7 +40,7 @@ public class Token_Move : MonoBehaviour
 	public virtual  void Start (){
 		gameScript = GameObject.Find ("game").GetComponent<Game_Control>();
 		cpuScript = GameObject.Find("CPU").GetComponent<Cpu_Control>();
-		pMode = 0;
+		pMode = (int)PieceMode.@base;
 	}
 	// Update is called once per frame
 	public virtual  void Update ()
@@ -48,7 +48,7 @@ public class Token_Move : MonoBehaviour
 		// A token in its home stretch with every field up to fieldLimit occupied can never move
 		// again, so it is marked finished (pMode 2). With cField already at fieldLimit, freeFields
 		// is 0 and it is marked at once.
-		if (nearHome == true && pMode == 1) {
+		if (nearHome == true && pMode == (int)PieceMode.ingame) {
 			int freeFields;
 			int emptyCount = 0;
 			freeFields = fieldLimit - cField;
@@ -60,7 +60,7 @@ public class Token_Move : MonoBehaviour
 				}
 			}
 			if (emptyCount == 0) {
-				pMode = 2;
+				pMode = (int)PieceMode.pack;
 			}
 		}
 		// road counts squares travelled since leaving base; once it reaches roadLimit the token
@@ -77,28 +77,28 @@ public class Token_Move : MonoBehaviour
 	/// when that side is human (players[n] == 1).
 	/// </summary>
 	public virtual  void OnMouseUp (){
-		if (Game_Control.gameMode == 3 && Game_Control.winner == 0) {
+		if (Game_Control.gameMode == (int)Mode.select && Game_Control.winner == 0) {
 			if (this.gameObject.tag == "P1") {
 				if (Game_Control.turn == 1) {
-					if (gameScript.players [1] == 1) {
+					if (gameScript.players [1] == (int)Player.human) {
 						Click (Game_Control.turn);
 					}
 				}
 			} else if (this.gameObject.tag == "P2") {
 				if (Game_Control.turn == 2) {
-					if (gameScript.players [2] == 1) {
+					if (gameScript.players [2] == (int)Player.human) {
 						Click (Game_Control.turn);
 					}
 				}
 			}  else if (this.gameObject.tag == "P3") {
 				if (Game_Control.turn == 3) {
-					if (gameScript.players [3] == 1) {
+					if (gameScript.players [3] == (int)Player.human) {
 						Click (Game_Control.turn);
 					}
 				}
 			}  else if (this.gameObject.tag == "P4") {
 				if (Game_Control.turn == 4) {
-					if (gameScript.players [4] == 1) {
+					if (gameScript.players [4] == (int)Player.human) {
 						Click (Game_Control.turn);
 					}
 				}
@@ -110,7 +110,7 @@ public class Token_Move : MonoBehaviour
 	/// your own token is refused.
 	/// </summary>
 	public virtual  void Click (int p){
-		if (pMode == 1) {
+		if (pMode == (int)PieceMode.ingame) {
 			if (nearHome == false) {
 				int targetField;
 				targetField = GetTargetField (cField, Game_Control.diceNo);
@@ -132,7 +132,7 @@ public class Token_Move : MonoBehaviour
 							return;
 						}
 						moving = false;
-						Game_Control.gameMode = 4;
+						Game_Control.gameMode = (int)Mode.dice;
 						cpuScript.isThrow = false;
 						cpuScript.isSelect = false;
 						Game_Control.throwNo = 1;
@@ -154,7 +154,7 @@ public class Token_Move : MonoBehaviour
 		// opponent standing there is captured.
 		Vector3 sPos = default(Vector3);
 		if (Game_Control.diceNo == 6) {
-			if (pMode == 0) {
+			if (pMode == (int)PieceMode.@base) {
 				if (Game_Control.f [sField] != Game_Control.turn) {
 					switch(Game_Control.turn)
 					{
@@ -186,7 +186,7 @@ public class Token_Move : MonoBehaviour
 						}
 				}
 				transform.position = sPos;
-				pMode = 1;
+				pMode = (int)PieceMode.ingame;
 				cField = sField;
 
 				if (Game_Control.f [sField] != 0 && Game_Control.f [sField] != Game_Control.turn) {
@@ -236,7 +236,7 @@ public class Token_Move : MonoBehaviour
 	public virtual  void ChangePlayMode (){
 		cpuScript.isThrow = false;
 		cpuScript.isSelect = false;
-		Game_Control.gameMode = 4;
+		Game_Control.gameMode = (int)Mode.dice;
 		Game_Control.throwNo = 1;
 	}
 	/// <summary>
@@ -267,7 +267,7 @@ public class Token_Move : MonoBehaviour
 		Game_Control.f [cField] = 0;
 		Game_Control.f [TF] = Game_Control.turn;
 		cField = TF;
-		Game_Control.gameMode = 2;
+		Game_Control.gameMode = (int)Mode.move;
 		moving = true;
 	}
 	/// <summary>
@@ -313,7 +313,7 @@ public class Token_Move : MonoBehaviour
 	/// tokens. Tokens in base or finished report false, except a base token on a six.
 	/// </summary>
 	public virtual  bool CanIMove (int dc, int p){
-		if (pMode == 0) {
+		if (pMode == (int)PieceMode.@base) {
 			if (dc == 6) {
 				if (Game_Control.f [sField] != p) {
 					return true;
@@ -323,7 +323,7 @@ public class Token_Move : MonoBehaviour
 			}
 		}
 		int NF;
-		if (pMode == 1) {
+		if (pMode == (int)PieceMode.ingame) {
 			NF = cField + dc;
 			if (nearHome == false) {
 				int targetField;
@@ -345,7 +345,7 @@ public class Token_Move : MonoBehaviour
 				}
 			}
 		} else {
-			if (pMode != 2) {
+			if (pMode != (int)PieceMode.pack) {
 				return false;
 			} else {
 				return false;
@@ -424,7 +424,7 @@ public class Token_Move : MonoBehaviour
 				token.GetComponent<Token_Move> ().cField = 0;
 				token.GetComponent<Token_Move> ().road = 0;
 				token.GetComponent<Token_Move> ().nearHome = false;
-				token.GetComponent<Token_Move> ().pMode = 0;
+				token.GetComponent<Token_Move> ().pMode = (int)PieceMode.@base;
 				int bf;
 				string nBase = null;
 				Vector3 nPos;
@@ -461,7 +461,7 @@ public class Token_Move : MonoBehaviour
 		if (Game_Control.diceNo == 6) {
 			moving = false;
 			Game_Control.throwNo = 1;
-			Game_Control.gameMode = 4;
+			Game_Control.gameMode = (int)Mode.dice;
 			cpuScript.isThrow = false;
 			cpuScript.isSelect = false;
 		} else {
@@ -479,14 +479,14 @@ public class Token_Move : MonoBehaviour
 			if (newp > 4) {
 				newp -= 4;
 			}
-			if (gameScript.players [newp] == 1 || gameScript.players [newp] == 2) {
+			if (gameScript.players [newp] == (int)Player.human || gameScript.players [newp] == (int)Player.cpu) {
 				Game_Control.turn = newp;
 				CheckThrowNo (newp);
 				break;
 			}
 
 		}
-		Game_Control.gameMode = 4;
+		Game_Control.gameMode = (int)Mode.dice;
 		cpuScript.isThrow = false;
 		cpuScript.isSelect = false;
 	}
@@ -528,7 +528,7 @@ public class Token_Move : MonoBehaviour
 		int mode;
 		foreach (GameObject token in objects) {
 			mode = token.GetComponent<Token_Move> ().pMode;
-			if (mode == 1) {
+			if (mode == (int)PieceMode.ingame) {
 				pCount++;
 			}
 		}
