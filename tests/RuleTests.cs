@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
-using static JobTests;
+using static GameTests;
 
-// The rules that the jobs rest on, each run through the game's own methods on a fresh board.
+// The rules that the game rests on, each run through the game's own methods on a fresh board.
 public class RuleTests
 {
 	[Fact]
