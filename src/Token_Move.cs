@@ -137,9 +137,9 @@ public class Token_Move : MonoBehaviour
 						cpuScript.isSelect = false;
 						Game_Control.throwNo = 1;
 					} else {
-						bool canI2;
-						canI2 = CheckForMove ();
-						if (canI2 == true) {
+						bool canI;
+						canI = CheckForMove ();
+						if (canI == true) {
 							return;
 						}
 						ChangePlayer ();
