@@ -53,7 +53,7 @@ public class GameTests
 	static void Near (float expected, float actual){ Assert.InRange (actual, expected - 0.5f, expected + 0.5f); }
 
 	[Fact]
-	public void splash_loads_the_menu_after_six_and_a_half_seconds_at_normal_speed (){
+	public void Splash_loads_the_menu_after_six_and_a_half_seconds_at_normal_speed (){
 		Time.timeScale = 0;
 		Engine.Load (0);
 		Assert.Equal (1, Time.timeScale);
@@ -64,7 +64,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void menu_level_buttons_set_green_and_load_the_board (){
+	public void Menu_level_buttons_set_green_and_load_the_board (){
 		int[] green = { 2, 1, 0 };
 		for (int level = 1; level <= 3; level++) {
 				Engine.Load (1);
@@ -82,7 +82,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void new_game_puts_four_tokens_a_side_at_base_and_waits_for_three_throws (){
+	public void New_game_puts_four_tokens_a_side_at_base_and_waits_for_three_throws (){
 		Game_Control game = Board ();
 		for (int i = 0; i < 4; i++) {
 			Assert.Equal (GameObject.Find (game.p1base[i + 1]).transform.position, game.p1pieces[i].transform.position);
@@ -95,7 +95,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void dice_click_spins_a_second_then_sets_the_face_and_counts_the_throw (){
+	public void Dice_click_spins_a_second_then_sets_the_face_and_counts_the_throw (){
 		Board ();
 		Moving_Dice dice = GameObject.Find ("dice").GetComponent<Moving_Dice> ();
 		Engine.Click (dice.gameObject);
@@ -115,7 +115,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void a_six_brings_a_token_out_then_a_click_moves_it_field_by_field (){
+	public void A_six_brings_a_token_out_then_a_click_moves_it_field_by_field (){
 		Game_Control game = Board ();
 		Roll (6);
 		Assert.Equal (3, Game_Control.gameMode);
@@ -139,7 +139,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void the_cpu_throws_after_its_delay_then_moves_its_best_token (){
+	public void The_cpu_throws_after_its_delay_then_moves_its_best_token (){
 		Game_Control game = Board ();
 		game.ChangePlayer ();
 		Assert.Equal (3, Game_Control.turn);
@@ -158,7 +158,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void four_tokens_home_win_and_show_the_complete_panel (){
+	public void Four_tokens_home_win_and_show_the_complete_panel (){
 		Game_Control game = Board ();
 		for (int i = 0; i < 3; i++) Place (1, i, 54 + i, 0, 2);
 		Place (1, 3, 51, 46);
@@ -185,7 +185,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void pause_shows_the_pause_panel_and_hides_game_play (){
+	public void Pause_shows_the_pause_panel_and_hides_game_play (){
 		Board ();
 		UI_Manager_JS.instance.pauseBtnClick_gamePlay ();
 		Assert.True (UI_Manager_JS.instance.pausePanel.activeSelf);
@@ -193,7 +193,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void restart_lays_a_new_board_and_main_menu_goes_through_the_splash (){
+	public void Restart_lays_a_new_board_and_main_menu_goes_through_the_splash (){
 		Game_Control game = Board ();
 		Roll (6);
 		Engine.Click (game.p1pieces[0]);
@@ -214,7 +214,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void marker_and_camera_follow_the_turn_and_the_win_camera_circles_the_winner (){
+	public void Marker_and_camera_follow_the_turn_and_the_win_camera_circles_the_winner (){
 		Game_Control game = Board ();
 		Transform marker = GameObject.Find ("selection").transform, view = GameObject.Find ("Camera").transform;
 		Engine.Run (5);
@@ -238,7 +238,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void sounds_play_through_the_one_kept_manager_and_the_first_copies_stay (){
+	public void Sounds_play_through_the_one_kept_manager_and_the_first_copies_stay (){
 		Game_Control game = Board ();
 		Sound_Manager_JS sound = Sound_Manager_JS.instance;
 		UI_Manager_JS ui = UI_Manager_JS.instance;
@@ -251,7 +251,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void the_crosshair_is_drawn_on_the_frame_of_a_click_only (){
+	public void The_crosshair_is_drawn_on_the_frame_of_a_click_only (){
 		Board ();
 		Engine.Click (GameObject.Find ("field5"));
 		Assert.Contains ("draw crosshair", Printed (() => Engine.Step (1f / 60)));
@@ -259,7 +259,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void particles_go_four_seconds_after_they_appear (){
+	public void Particles_go_four_seconds_after_they_appear (){
 		Game_Control game = Board ();
 		Roll (6);
 		Engine.Click (game.p1pieces[0]);
@@ -270,7 +270,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void test_js_and_test_cs_call_each_other_at_start (){
+	public void Test_js_and_test_cs_call_each_other_at_start (){
 		string printed = Printed (() => { Engine.Load (0); Engine.Step (1f / 60); });
 		Assert.Contains ("CS Calling", printed);
 		Assert.Contains ("JS Calling", printed);
