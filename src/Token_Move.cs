@@ -203,7 +203,7 @@ public class Token_Move : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Walks steps fields on from field. The first skip field hit adds 4 to every later step, so the home-entry
+	/// Walks steps on from field. The first skip field hit adds 4 to every later step, so the home-entry
 	/// fields are jumped over; the index wraps past 56. Example: field = 54, steps = 4, no skips, gives 58
 	/// - 56 = 2. Must stay in step with CreateMoveList.
 	/// </summary>
@@ -384,7 +384,7 @@ public class Token_Move : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Sends the player's token on that field back to its base slot. Only base names for players 1 and 3
+	/// Sends the player's token on field back to its base slot. Only base names for players 1 and 3
 	/// are looked up here.
 	/// </summary>
 	public virtual  void EatPiece (int player, int field){
